@@ -1,0 +1,83 @@
+using UnityEngine;
+
+/// <summary>
+/// Periodically rolls for an extra-life aid while the player has fewer than 4 lives.
+/// </summary>
+public class AidLifeDeploy : MonoBehaviour {
+
+	// variables for this script only
+
+	private float flo; // used in invoke method
+	public int apl; // check against lives in game data
+
+	// object variables
+
+	GameObject myGameObject;
+	public GameObject theAidPrefab;
+
+	// audio variables
+
+	AudioSource myAudioSource;
+
+
+	// Use this for initialization
+	void Awake () {
+
+		myGameObject = gameObject;
+		myAudioSource= myGameObject.GetComponent<AudioSource>();
+
+		// randomly picking a number between 20 and 24, for the Invoke repetiton
+
+		flo = Random.Range(20,25);
+
+	}
+	
+	void Start()
+	{
+		// The repeat gap is picked once in Awake, 20 to 24 seconds, with a 10 second first delay.
+		InvokeRepeating("LaunchLive",10.0f,flo);
+	}
+
+	// Update is called once per frame
+	void Update () {
+
+		apl = GameData.playerLives;
+
+		if (apl == 6)
+		{
+			// Cancelling stops the repeat for good; re-enabling this component does not restart
+			// it, since Start runs only once.
+			CancelInvoke();
+		}
+
+
+	}
+
+	void LaunchLive()
+	{
+		if (apl < 4)
+		{
+
+			// this generates a probability to see if an aid in the form of a life
+			// should be created
+			
+			int myRandom = Random.Range(1,100);
+
+			if (myRandom > 35)
+			{
+
+				GameData.extensionType = 0;
+
+				// particle systems
+				ParticleSystem myParticleS = myGameObject.GetComponentInChildren<ParticleSystem>();
+				myParticleS.Play();
+
+				// instantiate at script position Vector3
+				Instantiate(theAidPrefab,myGameObject.transform.position,Quaternion.identity);
+				myAudioSource.PlayDelayed(0.5f);
+			}
+		}
+
+	}
+
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty MonoBehaviour with no behaviour.
+/// </summary>
+public class GameSettings : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	}
+}
