@@ -177,6 +177,8 @@ public class LevelManager : MonoBehaviour {
 		GameData.vainaLevelCount = 10;
 		GameData.vainasLeftToDestroy = GameData.vainaLevelCount;
 		GameData.isGameOver = false;
+		GameData.isGamePaused = false;
+		GameData.isNewHighScore = false;
 	} //--------   fin   ResetGameStatus
 
 }//------------     fin clase LevelManager

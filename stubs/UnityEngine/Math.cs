@@ -72,14 +72,14 @@ namespace UnityEngine
         {
             get
             {
-                float m12 = 2 * (y * z - w * x), m10 = 2 * (x * y + w * z), m11 = 1 - 2 * (x * x + z * z);
-                float m02 = 2 * (x * z + w * y), m22 = 1 - 2 * (x * x + y * y);
-                float ax = (float)Math.Asin(Math.Clamp(-m12, -1f, 1f)), ay = (float)Math.Atan2(m02, m22), az = (float)Math.Atan2(m10, m11);
-                return new Vector3(Wrap(ax / Deg), Wrap(ay / Deg), Wrap(az / Deg));
+                double m12 = 2.0 * (y * z - w * x), m10 = 2.0 * (x * y + w * z), m11 = 1 - 2.0 * (x * x + z * z);
+                double m02 = 2.0 * (x * z + w * y), m22 = 1 - 2.0 * (x * x + y * y);
+                double ax = Math.Asin(Math.Clamp(-m12, -1, 1)), ay = Math.Atan2(m02, m22), az = Math.Atan2(m10, m11);
+                return new Vector3(Wrap(ax), Wrap(ay), Wrap(az));
             }
         }
 
-        static float Wrap(float degrees) => (degrees % 360 + 360) % 360;
+        static float Wrap(double radians) => (float)((radians * 180 / Math.PI % 360 + 360) % 360);
 
         /// <summary>Turns forward onto the given direction, keeping up toward Vector3.up.</summary>
         public static Quaternion LookRotation(Vector3 forward)
