@@ -122,16 +122,21 @@ namespace UnityEngine
                 wa = (float)(Math.Sin((1 - t) * th) / s);
                 wb = (float)(Math.Sin(t * th) / s);
             }
-            var q = new Quaternion(a.x * wa + b.x * wb, a.y * wa + b.y * wb, a.z * wa + b.z * wb, a.w * wa + b.w * wb);
-            float n = (float)Math.Sqrt(q.x * q.x + q.y * q.y + q.z * q.z + q.w * q.w);
-            return new Quaternion(q.x / n, q.y / n, q.z / n, q.w / n);
+            return new Quaternion(a.x * wa + b.x * wb, a.y * wa + b.y * wb, a.z * wa + b.z * wb, a.w * wa + b.w * wb).Normalized();
         }
 
+        Quaternion Normalized()
+        {
+            float n = (float)Math.Sqrt(x * x + y * y + z * z + w * w);
+            return new Quaternion(x / n, y / n, z / n, w / n);
+        }
+
+        /// <summary>The product, normalized so that rotations applied every frame do not drift.</summary>
         public static Quaternion operator *(Quaternion a, Quaternion b) => new Quaternion(
             a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y,
             a.w * b.y - a.x * b.z + a.y * b.w + a.z * b.x,
             a.w * b.z + a.x * b.y - a.y * b.x + a.z * b.w,
-            a.w * b.w - a.x * b.x - a.y * b.y - a.z * b.z);
+            a.w * b.w - a.x * b.x - a.y * b.y - a.z * b.z).Normalized();
 
         public static Vector3 operator *(Quaternion q, Vector3 v)
         {
