@@ -45,6 +45,15 @@ static class Host
         return go;
     }
 
+    /// <summary>A new run from the first scene's object, StateManager with GameData, as the start places it.</summary>
+    public static StateManager StartGame()
+    {
+        NewRun("SCN0_Start");
+        GameObject start = Place("StateManager", go => { go.AddComponent<StateManager>(); go.AddComponent<GameData>(); });
+        Run(0.1f);
+        return start.GetComponent<StateManager>();
+    }
+
     public static void Run(float seconds)
     {
         for (double t = 0; t < seconds - 1e-6; t += Frame) EngineHost.RunFrame(Frame);

@@ -43,9 +43,7 @@ public class IntroTests
     [Fact]
     public void CameraTourEndsIntroInRealTimeThenSpaceClicksToMenu()
     {
-        Host.NewRun("SCN0_Start");
-        Host.Place("StateManager", go => { go.AddComponent<StateManager>(); go.AddComponent<GameData>(); });
-        Host.Run(0.1f);
+        Host.StartGame();
         Transform spots = Scene(go => go.AddComponent<AudioSource>());
         var cam = Camera.main.gameObject.AddComponent<CameraMovement>();
         cam.myGameLogo = Host.Prefab("logo");

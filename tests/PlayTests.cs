@@ -202,9 +202,7 @@ public class PlayTests
     [Fact]
     public void ANewPlayClearsThePauseAndTheHighScoreLeftByTheLastOne()
     {
-        Host.NewRun("SCN0_Start");
-        Host.Place("StateManager", g => { g.AddComponent<StateManager>(); g.AddComponent<GameData>(); });
-        Host.Run(0.1f);
+        Host.StartGame();
         GameData.isIntroOver = true;
         Host.Tap(KeyCode.Space);
         Host.Tap(KeyCode.Alpha1);

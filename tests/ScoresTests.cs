@@ -76,9 +76,7 @@ public class ScoresTests
     [Fact]
     public void SpaceRanksTheScoreAndTheScoresScreenListsItThenXClears()
     {
-        Host.NewRun("SCN0_Start");
-        GameObject start = Host.Place("StateManager", go => { go.AddComponent<StateManager>(); go.AddComponent<GameData>(); });
-        Host.Run(0.1f);
+        StateManager manager = Host.StartGame();
         PlayerPrefs.SetInt("SkipIntro", 1);
         for (int i = 0; i < 10; i++)
         {
@@ -88,7 +86,6 @@ public class ScoresTests
         }
         GameData.playerScore = 600;
         GameData.playerLevel = 3;
-        var manager = start.GetComponent<StateManager>();
         manager.SwitchState(new State6Won(manager));
         Host.Run(Host.Frame);
         Assert.Equal("SCN7_SavePlayer", Host.Scene);

@@ -12,19 +12,10 @@ public class ScreensTests
     const string Menu = "SCN2_Menu", Play = "SCN3_Play", Settings = "SCN6_Settings", Scores = "SCN5_Scores", Credits = "SCN4_Credits", Thanks = "SCN9_Thanks";
     static readonly Vector3 Cam = new Vector3(0, 1, -10);
 
-    /// <summary>The first scene's object, StateManager with GameData, as the start places it.</summary>
-    static StateManager StartGame()
-    {
-        Host.NewRun("SCN0_Start");
-        GameObject start = Host.Place("StateManager", go => { go.AddComponent<StateManager>(); go.AddComponent<GameData>(); });
-        Host.Run(0.1f);
-        return start.GetComponent<StateManager>();
-    }
-
     /// <summary>To the menu, the intro skipped by the saved flag.</summary>
     static StateManager ToMenu()
     {
-        StateManager m = StartGame();
+        StateManager m = Host.StartGame();
         PlayerPrefs.SetInt("SkipIntro", 1);
         Host.Tap(KeyCode.Space);
         return m;
@@ -51,7 +42,7 @@ public class ScreensTests
     [Fact]
     public void StartGoesToTheIntroAndSpaceWaitsForItsEnd()
     {
-        StartGame();
+        Host.StartGame();
         Assert.Equal("SCN1_Intro", Host.Scene);
 
         Host.Tap(KeyCode.Space);
