@@ -179,6 +179,7 @@ public class LevelManager : MonoBehaviour {
 		GameData.isGameOver = false;
 		GameData.isGamePaused = false;
 		GameData.isNewHighScore = false;
+		GameData.vainasMissed = 0;
 	} //--------   fin   ResetGameStatus
 
 }//------------     fin clase LevelManager

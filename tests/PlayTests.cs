@@ -200,7 +200,7 @@ public class PlayTests
     }
 
     [Fact]
-    public void ANewPlayClearsThePauseAndTheHighScoreLeftByTheLastOne()
+    public void ANewPlayClearsThePauseTheHighScoreAndTheMissesLeftByTheLastOne()
     {
         Host.StartGame();
         GameData.isIntroOver = true;
@@ -221,5 +221,12 @@ public class PlayTests
         Host.Run(10); // the first pod is missed: game over with 0 points
         Host.Tap(KeyCode.Space);
         Assert.Equal("SCN2_Menu", Host.Scene);
+
+        Host.Tap(KeyCode.Alpha1); // a new play forgets the miss: its level of one pod, cleared, gets the no-miss bonus
+        PlayScene();
+        GameData.vainaLevelCount = 1;
+        EngineHost.SetMouse(960, 540);
+        Frames(() => GameData.playerLevel > 0, 900);
+        Assert.Equal(10 + 150 + 450, GameData.playerScore);
     }
 }
