@@ -287,15 +287,14 @@ public class AidHolderMovement : MonoBehaviour {
 
 		// spawn and pass the time through prefab to a game controller
 
-		Instantiate(myCounterPrefab, myMainExtensionGO.transform.position, Quaternion.identity);
+		GameObject myCounter = Instantiate(myCounterPrefab, myMainExtensionGO.transform.position, Quaternion.identity);
 		extensionActivated = true;
 
 		GameData.hasPlayerActivatedExtension = extensionActivated;
 		
 
-		// This sets the duration on the prefab asset, not on the instance spawned above; the
-		// instance already copied its value when created.
-		CountdnTmer myCountdownScript = myCounterPrefab.GetComponent<CountdnTmer>();
+		// The duration goes to the counter spawned above, before its first tick.
+		CountdnTmer myCountdownScript = myCounter.GetComponent<CountdnTmer>();
 
 		// pass time
 		myCountdownScript.myDuration = extensionTimer;
@@ -322,13 +321,13 @@ public class AidHolderMovement : MonoBehaviour {
 		
 		// spawn and pass the time through prefab to a game controller
 
-		Instantiate(myCounterPrefab, myMainExtensionGO.transform.position, Quaternion.identity);
+		GameObject myCounter = Instantiate(myCounterPrefab, myMainExtensionGO.transform.position, Quaternion.identity);
 		extensionActivated = true;
 		
 		GameData.hasPlayerActivatedExtension = extensionActivated;
 		
 		
-		CountdnTmer myCountdownScript = myCounterPrefab.GetComponent<CountdnTmer>();
+		CountdnTmer myCountdownScript = myCounter.GetComponent<CountdnTmer>();
 		
 		// pass time
 		myCountdownScript.myDuration = extensionTimer;
@@ -355,13 +354,13 @@ public class AidHolderMovement : MonoBehaviour {
 		
 		// spawn and pass the time through prefab to a game controller
 
-		Instantiate(myCounterPrefab, myMainExtensionGO.transform.position, Quaternion.identity);
+		GameObject myCounter = Instantiate(myCounterPrefab, myMainExtensionGO.transform.position, Quaternion.identity);
 		extensionActivated = true;
 		
 		GameData.hasPlayerActivatedExtension = extensionActivated;
 		
 		
-		CountdnTmer myCountdownScript = myCounterPrefab.GetComponent<CountdnTmer>();
+		CountdnTmer myCountdownScript = myCounter.GetComponent<CountdnTmer>();
 		
 		// pass time
 		myCountdownScript.myDuration = extensionTimer;

@@ -45,9 +45,13 @@ public class AidLifeDeploy : MonoBehaviour {
 
 		if (apl == 6)
 		{
-			// Cancelling stops the repeat for good; re-enabling this component does not restart
-			// it, since Start runs only once.
+			// Cancelling stops the repeat; once this component runs again below six lives, the
+			// repeat starts again with its first delay.
 			CancelInvoke();
+		}
+		else if (!IsInvoking("LaunchLive"))
+		{
+			InvokeRepeating("LaunchLive",10.0f,flo);
 		}
 
 

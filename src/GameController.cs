@@ -82,6 +82,7 @@ public class GameController : MonoBehaviour {
 			{
 				thePausedText.SetActive(false);
 				pauseUnpause = false;
+				GameData.isGamePaused = false;
 				
 				Time.timeScale = 1f;
 				

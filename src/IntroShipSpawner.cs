@@ -39,7 +39,7 @@ public class IntroShipSpawner : MonoBehaviour {
 		if (myMainCameraLocation.position == myCameraStartRender.position) {
 			// After this loop shipNumber is 0, so later frames on the same point launch nothing
 			// more.
-			for (int i = 1; i <= shipNumber; i++) {
+			for (int i = shipNumber; i >= 1; i--) {
 				LaunchShips ();
 			}
 		}

@@ -76,18 +76,19 @@ public class LevelManager : MonoBehaviour {
 		// AUMENTAR LA VELOCIDAD DE LAS VAINAS
 		float vainaData = GameData.vainaActualSpeed;
 		vainaData += GameData.vainaSpeedIncrement;
-		// Any speed above 25 after the increment takes this branch and gains 0.5 more, so 25.5
-		// becomes 26.0. At or below 25, only the increment applies.
-		if (vainaData > 25 ) {
-			vainaData += (float)0.5;
-		} else if (vainaData > 30) {
-			vainaData += (float)0.4;
-		} else if (vainaData > 35) {
-			vainaData += (float)0.3;
+		// The highest band is tested first: above 55 the speed is held at 55, above 40 it gains 0.1
+		// more, above 35 0.3, above 30 0.4 and above 25 0.5, so 25.5 becomes 26.0. At or below 25,
+		// only the increment applies.
+		if (vainaData > 55) {
+			vainaData = (float)55.0;
 		} else if (vainaData > 40) {
 			vainaData += (float)0.1;
-		} else if (vainaData > 55) {
-			vainaData = (float)55.0;
+		} else if (vainaData > 35) {
+			vainaData += (float)0.3;
+		} else if (vainaData > 30) {
+			vainaData += (float)0.4;
+		} else if (vainaData > 25 ) {
+			vainaData += (float)0.5;
 		}
 		GameData.vainaActualSpeed = vainaData;
 		// DISMINUIR EL TIEMPO DE LANZAMIENTO DE LAS VAINAS

@@ -28,23 +28,18 @@ public class PlaySoundtrack : MonoBehaviour {
 		StartCoroutine(SoundtrackLoopDelay());
 	}
 		
-	void Update () {
-		
-	}
-
     /// <summary>
-    /// Both checks read the same key-up in one pass; after the first sets pauseUnpause, the second
-    /// also matches and unpauses at once.
+    /// Tab pauses, and Tab again resumes; read every frame, since nothing fixed runs at timescale
+    /// zero.
     /// </summary>
-    void FixedUpdate(){
+    void Update(){
         if (Input.GetKeyUp (KeyCode.Tab) && !pauseUnpause)
         {
             Time.timeScale = 0.0f;
             pauseUnpause = true;
             Debug.Log ("is paused? ");
         }
-
-        if (Input.GetKeyUp (KeyCode.Tab) && pauseUnpause)
+        else if (Input.GetKeyUp (KeyCode.Tab) && pauseUnpause)
         {
             Time.timeScale = 1.0f;
             pauseUnpause = false;

@@ -99,13 +99,14 @@ public class PlayerNameGrabber : MonoBehaviour {
 		bool endCons = true;
 		int tNewScore = GameData.playerScore;
 		int tNewLevel = GameData.playerLevel;
+		insetTrue = false;
 		// Before insertion, each slot keeps its old entry unless the new score is strictly
 		// greater; a tie ranks below. After insertion, each slot takes the previous old entry. Old
 		// 900, 500, 100 and a new 600 give 900, 600, 500, and the old tenth drops off.
 		for (int i = 0; i < MAX_HIGH_SCORES; i++) {
 			bool levResInsert = insetTrue;
 			if (!levResInsert) {
-					if (tNewScore > tempScores [i]) {
+					if (tNewScore > highScorePoints [i]) {
 						insetTrue = true;
 						tempNames [i] = myName;
 						tempScores [i] = tNewScore;

@@ -34,6 +34,7 @@ public class VainaPaths : MonoBehaviour {
     public int myChosenPath;
     public int hitVainaScore;
 	public bool isStraight;
+	bool isCaught;
 
 	public float sineModulator;
 
@@ -268,8 +269,10 @@ public class VainaPaths : MonoBehaviour {
     {
 		
 		// Only the grabber and its three expansion pieces catch pods; other colliders are ignored.
-		if(other.transform.name == "grabber"|| other.transform.name == "expansionGrab1" || other.transform.name == "expansionGrab2" || other.transform.name == "expansionGrab3")
+		// Destroy waits for the frame's end, so a pod touching two of them counts only once.
+		if(!isCaught && (other.transform.name == "grabber"|| other.transform.name == "expansionGrab1" || other.transform.name == "expansionGrab2" || other.transform.name == "expansionGrab3"))
 			{
+			isCaught = true;
 			// Position is saved before Destroy so the explosion spawns where the pod was.
 			Vector3 vainaPosition = myTransform.position;
 			//puntaje segun el tag de la vaina destruida

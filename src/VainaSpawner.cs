@@ -105,7 +105,7 @@ public class VainaSpawner : MonoBehaviour {
             yRand = -yRand;
         }
 
-        mySpawnLocation = new Vector3 (xRand, yRand, mySpawnSpace.transform.position.z);
+        mySpawnLocation = new Vector3 (mySpawnSpace.transform.position.x + xRand, mySpawnSpace.transform.position.y + yRand, mySpawnSpace.transform.position.z);
 
         GameObject tmpVaina = SelectVainaAccordingToLevel(myPlayerLevel);
 

@@ -98,6 +98,9 @@ public class IntroTests
 
         CamAt(1);
         Assert.Empty(All("ship"));
+        cam.position = spots.GetChild(2).position;
+        EngineHost.RunFrame(Host.Frame);
+        Assert.Equal(5, All("ship").Count); // all in the first frame there
         CamAt(2);
         List<GameObject> ships = All("ship");
         Assert.Equal(new[] { 1f / 200, 1f / 100, 1f / 75, 1f / 50, 1f }, ships.Select(s => Src(s.transform).volume).OrderBy(v => v));
@@ -190,5 +193,9 @@ public class IntroTests
         Near(sky.position, new Vector3(2, 1, 30));
         Host.Run(0.2f);
         Assert.True(music.isPlaying && music.clip == loop && music.loop);
+        Host.Tap(KeyCode.Tab);
+        Assert.Equal(0, Time.timeScale);
+        Host.Tap(KeyCode.Tab);
+        Assert.Equal(1, Time.timeScale);
     }
 }

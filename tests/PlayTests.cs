@@ -94,13 +94,17 @@ public class PlayTests
         GameData.playerLevel = 7;
         GameData.vainaLevelCount = 2;
         GameData.vainaActualTimer = 1;
+        // An expansion shown with the grabber on, as when one extension ends while another runs.
+        GameObject expansion = player.transform.GetChild(2).gameObject;
+        Box(expansion, 4, 4, 2);
+        expansion.SetActive(true);
         EngineHost.SetMouse(960, 540);
         Host.Run(4.9f);
         Assert.Null(GameObject.Find("pod"));
         Host.Run(0.3f);
         Assert.Equal("malo01", GameObject.Find("pod").tag);
 
-        Host.Run(3.8f); // the first pod has met the grabber
+        Host.Run(3.8f); // the first pod has met the grabber and the expansion at once, and counts once
         Assert.Equal(20 + 2 * (7 - 5), GameData.playerScore);
         Assert.Equal("24", T(info, 4).text);
         Assert.Equal(1, GameData.vainasLeftToDestroy);
@@ -167,6 +171,10 @@ public class PlayTests
         Assert.NotNull(GameObject.FindGameObjectWithTag("LevelCountLabel"));
         Host.Run(0.2f);
         Assert.Null(GameObject.FindGameObjectWithTag("LevelCountLabel"));
+
+        GameData.vainaActualSpeed = 55;
+        Frames(() => GameData.playerLevel > 1, 600); // the next level's one pod is grabbed
+        Assert.Equal(55f, GameData.vainaActualSpeed); // the cap
     }
 
     [Fact]
@@ -179,7 +187,7 @@ public class PlayTests
         Assert.True(Time.timeScale == 1 && !paused.activeSelf && !GameData.isGamePaused);
         Host.Tap(KeyCode.Escape);
         Host.Tap(KeyCode.Space);
-        Assert.True(Time.timeScale == 1 && !paused.activeSelf);
+        Assert.True(Time.timeScale == 1 && !paused.activeSelf && !GameData.isGamePaused);
 
         GameData.playerLives = 1;
         EngineHost.SetMouse(960, 540);

@@ -48,6 +48,11 @@ public class ScoresTests
             }
             // ScoreManager rewrites the grabber's "score    Llevel" with the score alone only on the save-player screen.
             Assert.Equal(scene == "SCN7_SavePlayer" ? "1800" : "1800    L3", Part<Text>(display, 1).text);
+
+            // Space saved twice ranks the score once.
+            Host.Tap(KeyCode.Space);
+            Host.Tap(KeyCode.Space);
+            Assert.Equal(new[] { 1800, 100, 100 }, Enumerable.Range(0, 3).Select(i => PlayerPrefs.GetInt("score" + i)));
         }
     }
 

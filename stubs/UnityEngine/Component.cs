@@ -49,6 +49,8 @@ namespace UnityEngine
 
         public void CancelInvoke() => repeats.Clear();
 
+        public bool IsInvoking(string methodName) => repeats.Exists(r => r.method == methodName);
+
         void Step(Routine r)
         {
             if (!r.body.MoveNext()) { routines.Remove(r); return; }
