@@ -150,7 +150,7 @@ public class CameraMovement : MonoBehaviour {
 
 			// The logo position and rotation are hard set here because the prefab's own rotation
 			// is replaced.
-			GameObject logoInstanced = 	Instantiate(myGameLogo, new Vector3(33.5f,-6,10), Quaternion.identity) as GameObject;
+			GameObject logoInstanced = 	Instantiate(myGameLogo, new Vector3(33.5f,-6,10), Quaternion.identity);
 			logoInstanced.transform.eulerAngles = new Vector3(90, -35, 180); // unfortunatly , no other way to set prefab't start rotation
 		
 			GameData.introHasBeenViewed = true;

@@ -80,15 +80,15 @@ public class LevelManager : MonoBehaviour {
 		// more, above 35 0.3, above 30 0.4 and above 25 0.5, so 25.5 becomes 26.0. At or below 25,
 		// only the increment applies.
 		if (vainaData > 55) {
-			vainaData = (float)55.0;
+			vainaData = 55f;
 		} else if (vainaData > 40) {
-			vainaData += (float)0.1;
+			vainaData += 0.1f;
 		} else if (vainaData > 35) {
-			vainaData += (float)0.3;
+			vainaData += 0.3f;
 		} else if (vainaData > 30) {
-			vainaData += (float)0.4;
+			vainaData += 0.4f;
 		} else if (vainaData > 25 ) {
-			vainaData += (float)0.5;
+			vainaData += 0.5f;
 		}
 		GameData.vainaActualSpeed = vainaData;
 		// DISMINUIR EL TIEMPO DE LANZAMIENTO DE LAS VAINAS
@@ -96,8 +96,8 @@ public class LevelManager : MonoBehaviour {
 		float vainaTimeData = GameData.vainaActualTimer;
 		vainaTimeData -= GameData.vainaTimeDecrement;
 		// The spawn interval never drops below 0.3 seconds.
-		if (vainaTimeData < (float) 0.3) {
-			vainaTimeData = (float) 0.3;
+		if (vainaTimeData < 0.3f) {
+			vainaTimeData = 0.3f;
 		}
 		GameData.vainaActualTimer = vainaTimeData;
 

@@ -58,8 +58,8 @@ public class MaloIntroSpawn : MonoBehaviour {
 		GameObject vainaBody = vainaInc.transform.GetChild (0).gameObject;
 		GameObject vainaSoul = vainaInc.transform.GetChild (1).gameObject;
 		// aplica escala de 0.5
-		vainaBody.transform.localScale = new Vector3 ((float)0.5, (float)0.5, (float)0.5);
-		vainaSoul.transform.localScale = new Vector3 ((float)0.5, (float)0.5, (float)0.5);
+		vainaBody.transform.localScale = new Vector3 (0.5f, 0.5f, 0.5f);
+		vainaSoul.transform.localScale = new Vector3 (0.5f, 0.5f, 0.5f);
 
 
 		vainaNumber++;

@@ -286,7 +286,7 @@ public class VainaPaths : MonoBehaviour {
 			playerScore.text = string.Empty + playerScoreInt;
 
 			//explosion al ser destruida por grabber
-			GameObject explosionInstance = Instantiate(explosionPref, vainaPosition , Quaternion.identity) as GameObject;
+			GameObject explosionInstance = Instantiate(explosionPref, vainaPosition , Quaternion.identity);
 			Destroy(explosionInstance, 1.0f);
 
 			GameData.vainasLeftToDestroy--;
@@ -328,7 +328,7 @@ public class VainaPaths : MonoBehaviour {
         Vector3 tmpVector = new Vector3(0, 0, 0);
         // Shows a player explosion at the origin for one second and moves the player back to the
         // origin.
-        GameObject tmpPlayerExploPrefab = Instantiate(playerExploPrefab, tmpVector, Quaternion.identity) as GameObject;
+        GameObject tmpPlayerExploPrefab = Instantiate(playerExploPrefab, tmpVector, Quaternion.identity);
 
         GameObject playerSpaceship = GameObject.Find("Player");
 

@@ -109,10 +109,10 @@ public class VainaSpawner : MonoBehaviour {
 
         GameObject tmpVaina = SelectVainaAccordingToLevel(myPlayerLevel);
 
-        GameObject tmpBoom = Instantiate(theVainaLaunchedIndicator, mySpawnLocation, Quaternion.identity) as GameObject;
+        GameObject tmpBoom = Instantiate(theVainaLaunchedIndicator, mySpawnLocation, Quaternion.identity);
         Destroy(tmpBoom, 1.0f);
 
-        tmpVaina = Instantiate(tmpVaina, mySpawnLocation, Quaternion.identity) as GameObject;
+        tmpVaina = Instantiate(tmpVaina, mySpawnLocation, Quaternion.identity);
         tmpVaina.transform.LookAt(myDestinySpace.transform);
 
         vainacount++;
