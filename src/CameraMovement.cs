@@ -136,8 +136,7 @@ public class CameraMovement : MonoBehaviour {
 			// moving
 			// enable auto pilot
 			myTransform.position = myTransformPositions[3].position;
-			Transform lookTransform = myDestinyGO.transform;
-			myTransform.LookAt(lookTransform);
+			myTransform.LookAt(myDestinyGO.transform);
 			isCameraMoving = true;
 	}
 

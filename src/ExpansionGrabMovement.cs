@@ -68,7 +68,6 @@ public class ExpansionGrabMovement : MonoBehaviour {
 
 	void ExtensionMovementC()
 	{
-		Vector3 myChildRotation = myTransform.localEulerAngles;
 		myTransform.Rotate (Vector3.forward * 80f * Time.deltaTime);
 	
 	}

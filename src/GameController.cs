@@ -164,10 +164,9 @@ public class GameController : MonoBehaviour {
 
 			for (int i =0; i < MAX_HIGH_SCORES; i++)
 			{
-				int num = PlayerPrefs.GetInt(KEY_SCORES + i.ToString());
 				// The list is never cleared, so repeated calls keep appending; Min is still the
 				// table's lowest value.
-				highScorePoints.Add(num);
+				highScorePoints.Add(PlayerPrefs.GetInt(KEY_SCORES + i.ToString()));
 	
 			}
 		

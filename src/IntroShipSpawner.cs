@@ -24,12 +24,11 @@ public class IntroShipSpawner : MonoBehaviour {
 		shipSpacer = 20f; // distancia entre naves
 		// componentes
 		myTransform = transform;
-		myMainCameraLocation = GameObject.FindGameObjectWithTag("MainCamera").gameObject.transform;
+		myMainCameraLocation = GameObject.FindGameObjectWithTag("MainCamera").transform;
 		myMainCameraPosition = GameObject.Find("CameraPositions").transform;
-		myCameraStartRender = myMainCameraPosition.GetChild (2).gameObject.transform;
+		myCameraStartRender = myMainCameraPosition.GetChild (2);
 		myDestiny = GameObject.Find("earth");
-		GameObject subDestiny = myDestiny.transform.GetChild (1).gameObject;
-		myDestinyPoint = subDestiny.transform;
+		myDestinyPoint = myDestiny.transform.GetChild (1);
 	}
 	
 	// Update is called once per frame

@@ -14,8 +14,7 @@ public class MaloIntroMovement : MonoBehaviour {
 	void Start () {
 		myTransform = transform;
 		GameObject earth = GameObject.Find ("earth");
-		GameObject subEndObj = earth.transform.GetChild (1).gameObject;
-		endPlane = subEndObj.transform;
+		endPlane = earth.transform.GetChild (1);
 		Vector3 estimacion = endPlane.position - myTransform.position;
 		Quaternion quDir = Quaternion.LookRotation (estimacion);
 		// Slerp clamps t to 1, so this sets the rotation straight to quDir.

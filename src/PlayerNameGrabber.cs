@@ -96,7 +96,6 @@ public class PlayerNameGrabber : MonoBehaviour {
 
 	void SavePlayer() {
 		// metodo para Extraer los valores del PlayerData
-		bool endCons = true;
 		int tNewScore = GameData.playerScore;
 		int tNewLevel = GameData.playerLevel;
 		insetTrue = false;
@@ -116,7 +115,7 @@ public class PlayerNameGrabber : MonoBehaviour {
 						tempScores [i] = highScorePoints [i];
 						tempLevels [i] = highScoreLevels [i];
 					}
-			}	else if (levResInsert == endCons) {
+			}	else if (levResInsert) {
 					tempNames [i] = highScoreNames [i-1];
 					tempScores [i] = highScorePoints [i-1];
 					tempLevels [i] = highScoreLevels [i-1];

@@ -27,8 +27,7 @@ public class ShowHighScores : MonoBehaviour
 
         // Defaults are written only when the last slot's name is missing, so an existing table is
         // never overwritten here.
-        bool existHighScoreFile = CheckExistHighScoreFile();
-        if (existHighScoreFile == false)
+        if (!CheckExistHighScoreFile())
         {
             SetDefaultHighScores();
         }

@@ -281,9 +281,8 @@ public class VainaPaths : MonoBehaviour {
 			Destroy (myGameObject);
 
 			GameData.playerScore += hitVainaScore;
-			int playerScoreInt = GameData.playerScore;
 			// Written as a string so the Text shows the running total from GameData.
-			playerScore.text = string.Empty + playerScoreInt;
+			playerScore.text = string.Empty + GameData.playerScore;
 
 			//explosion al ser destruida por grabber
 			GameObject explosionInstance = Instantiate(explosionPref, vainaPosition , Quaternion.identity);
@@ -325,10 +324,9 @@ public class VainaPaths : MonoBehaviour {
     void CutPlayerFromScreen()
     {
 
-        Vector3 tmpVector = new Vector3(0, 0, 0);
         // Shows a player explosion at the origin for one second and moves the player back to the
         // origin.
-        GameObject tmpPlayerExploPrefab = Instantiate(playerExploPrefab, tmpVector, Quaternion.identity);
+        GameObject tmpPlayerExploPrefab = Instantiate(playerExploPrefab, new Vector3(0, 0, 0), Quaternion.identity);
 
         GameObject playerSpaceship = GameObject.Find("Player");
 

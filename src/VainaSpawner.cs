@@ -60,10 +60,9 @@ public class VainaSpawner : MonoBehaviour {
         {
             tmpStart = 5.0f;
         }
-        float tmpRepeat = GameData.vainaActualTimer;
 
         // Invoked by name, so renaming NewVainaInstance breaks spawning without a compile error.
-        InvokeRepeating("NewVainaInstance", tmpStart, tmpRepeat);
+        InvokeRepeating("NewVainaInstance", tmpStart, GameData.vainaActualTimer);
 
     }
 	
@@ -161,9 +160,7 @@ public class VainaSpawner : MonoBehaviour {
             return myPrefab5;
         }
 
-        GameObject theVaina = SelectVainaOver30();
-
-        return theVaina;
+        return SelectVainaOver30();
     }
 
 
