@@ -8,7 +8,7 @@ public class AidExtensionDeploy : MonoBehaviour {
 
 	// variables for this script only
 
-	private float flo; // see below
+	private float launchInterval; // see below
 
 	// object variables
 
@@ -28,7 +28,7 @@ public class AidExtensionDeploy : MonoBehaviour {
 
 		// randomly picking a number between 25 and 29, for the Invoke repetiton
 
-		flo = Random.Range(25,30);
+		launchInterval = Random.Range(25,30);
 
 	}
 	
@@ -36,7 +36,7 @@ public class AidExtensionDeploy : MonoBehaviour {
 	{
 		// The interval is fixed at Awake, so every repeat uses the same 25 to 29 second gap; the
 		// first call comes 10 seconds after Start.
-		InvokeRepeating("LaunchExtension",10.0f,flo);
+		InvokeRepeating("LaunchExtension",10.0f,launchInterval);
 	}
 
 	// Update is called once per frame

@@ -21,7 +21,7 @@ public class AidHolderMovement : MonoBehaviour {
 	public Vector3 myImpactPoint;
 	public Text myText;
 	public int myType, extensionTimer;
-	public Renderer myMaterial;
+	public Renderer myRenderer;
 
 	// audio variables
 	AudioSource myAudioSource;
@@ -36,8 +36,8 @@ public class AidHolderMovement : MonoBehaviour {
 		myGameObject = gameObject;
 		myTransform = transform;
 		myText= myGameObject.GetComponentInChildren<Text>();
-		myMaterial= myGameObject.transform.GetChild(0).GetComponent<Renderer>();
-		myMaterial.enabled= true;
+		myRenderer= myGameObject.transform.GetChild(0).GetComponent<Renderer>();
+		myRenderer.enabled= true;
 		// Requires an object named "PlaneEnd" with an AudioSource, or the capture sound throws.
 		myAudioSource= GameObject.Find("PlaneEnd").GetComponent<AudioSource>();
 
@@ -86,14 +86,14 @@ public class AidHolderMovement : MonoBehaviour {
 
 			Debug.Log("Add Live");
 			myText.text = "LIFE";
-			myMaterial.material = liveMaterial;
+			myRenderer.material = liveMaterial;
 
 			break;
 
 		case 1:
 			Debug.Log("Small Extension");
 			myText.text = "EX-1";
-			myMaterial.material = ext1Material;
+			myRenderer.material = ext1Material;
 
 			break;
 
@@ -101,7 +101,7 @@ public class AidHolderMovement : MonoBehaviour {
 
 			Debug.Log("Medium Extension");
 			myText.text = "EX-2";
-			myMaterial.material = ext2Material;
+			myRenderer.material = ext2Material;
 
 			break;
 
@@ -109,7 +109,7 @@ public class AidHolderMovement : MonoBehaviour {
 
 			Debug.Log("Big Extension");
 			myText.text = "EX-3";
-			myMaterial.material = ext3Material;
+			myRenderer.material = ext3Material;
 
 			break;
 

@@ -7,8 +7,8 @@ public class AidLifeDeploy : MonoBehaviour {
 
 	// variables for this script only
 
-	private float flo; // used in invoke method
-	public int apl; // check against lives in game data
+	private float launchInterval; // used in invoke method
+	public int actualPlayerLives; // check against lives in game data
 
 	// object variables
 
@@ -28,22 +28,22 @@ public class AidLifeDeploy : MonoBehaviour {
 
 		// randomly picking a number between 20 and 24, for the Invoke repetiton
 
-		flo = Random.Range(20,25);
+		launchInterval = Random.Range(20,25);
 
 	}
 	
 	void Start()
 	{
 		// The repeat gap is picked once in Awake, 20 to 24 seconds, with a 10 second first delay.
-		InvokeRepeating("LaunchLive",10.0f,flo);
+		InvokeRepeating("LaunchLive",10.0f,launchInterval);
 	}
 
 	// Update is called once per frame
 	void Update () {
 
-		apl = GameData.playerLives;
+		actualPlayerLives = GameData.playerLives;
 
-		if (apl == 6)
+		if (actualPlayerLives == 6)
 		{
 			// Cancelling stops the repeat; once this component runs again below six lives, the
 			// repeat starts again with its first delay.
@@ -51,7 +51,7 @@ public class AidLifeDeploy : MonoBehaviour {
 		}
 		else if (!IsInvoking("LaunchLive"))
 		{
-			InvokeRepeating("LaunchLive",10.0f,flo);
+			InvokeRepeating("LaunchLive",10.0f,launchInterval);
 		}
 
 
@@ -59,7 +59,7 @@ public class AidLifeDeploy : MonoBehaviour {
 
 	void LaunchLive()
 	{
-		if (apl < 4)
+		if (actualPlayerLives < 4)
 		{
 
 			// this generates a probability to see if an aid in the form of a life

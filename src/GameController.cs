@@ -140,7 +140,7 @@ public class GameController : MonoBehaviour {
 	void NewHighScoreSet()
 	{
 		// bring scores
-		int lowestHS =MaxHighScoreSaved();
+		int lowestHS =LowestHighScoreSaved();
 
 		// compare thisHS
 
@@ -155,7 +155,7 @@ public class GameController : MonoBehaviour {
 	/// Returns the lowest of the ten saved scores, or MAX_SCORE_BRAND_NEW when slot "name9" is
 	/// empty, meaning the table is not full.
 	/// </summary>
-	int MaxHighScoreSaved()
+	int LowestHighScoreSaved()
 	{
 		// highest scores 
 		int lowestScore;

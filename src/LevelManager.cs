@@ -145,21 +145,21 @@ public class LevelManager : MonoBehaviour {
 		int data = GameData.playerLevel;
 		int vainasNoAlanzadas = GameData.vainasMissed;
 		int totalVidas = GameData.playerLives;
-		int plus2, lives;
+		int levelBonus, livesBonus;
 		// The bonus is level * 150 with no missed pods, otherwise level * 50. Six lives add triple
 		// that on top, so level 3 with no misses gives 450 + 1350 = 1800.
 		if (vainasNoAlanzadas == 0) {
-			plus2 = data * 150;
+			levelBonus = data * 150;
 		} else {
-			plus2 = data * 50;
+			levelBonus = data * 50;
 		}
 		if (totalVidas == 6) {
-			lives = plus2 * 3;
+			livesBonus = levelBonus * 3;
 		} else {
-			lives = 0;
+			livesBonus = 0;
 		}
 		int score = GameData.playerScore;
-		score = score + plus2 + lives;
+		score = score + levelBonus + livesBonus;
 		GameData.playerScore = score;
 		theScoreText.text = "" + score;
 	}//-------  fin AddLevelScore

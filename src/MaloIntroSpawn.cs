@@ -42,16 +42,16 @@ public class MaloIntroSpawn : MonoBehaviour {
 
 	void LaunchVainas() {
 		// obtiene ancho del renderer del plane
-		float planeWidth1 = Random.Range(0, (planeWidth * 0.7f));
+		float xOffset = Random.Range(0, (planeWidth * 0.7f));
 		// The int overload returns 0 to 9, so below 5 gives an even chance of going left.
 		float xVar = Random.Range (0, 10);
 		if (xVar < 5){
-			planeWidth1 = -planeWidth1;
+			xOffset = -xOffset;
 		}
 
 
 		// posiciona la vaina
-		Vector3 vainaPos = new Vector3 ((myTransform.position.x + planeWidth1), myTransform.position.y, myTransform.position.z);
+		Vector3 vainaPos = new Vector3 ((myTransform.position.x + xOffset), myTransform.position.y, myTransform.position.z);
 		// insancia la vaina
 		GameObject vainaInc = Instantiate(vainaProto, vainaPos, Quaternion.identity);
 		// The pod prefab needs at least two children.

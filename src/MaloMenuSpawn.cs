@@ -41,17 +41,17 @@ public class MaloMenuSpawn : MonoBehaviour {
 
 	void LaunchVainas() {
 		// obtiene ancho del renderer del plane
-		float planeWidth1 = Random.Range(0, (planeWidth * 0.7f));
+		float xOffset = Random.Range(0, (planeWidth * 0.7f));
 		// The int overload returns 0 to 9, giving an even left or right split. The offset reaches
 		// up to 0.7 of the plane width from the centre.
 		float xVar = Random.Range (0, 10);
 		if (xVar < 5){
-			planeWidth1 = -planeWidth1;
+			xOffset = -xOffset;
 		}
 
 
 		// posiciona la vaina
-		Vector3 vainaPos = new Vector3 ((myTransform.position.x + planeWidth1), myTransform.position.y, myTransform.position.z);
+		Vector3 vainaPos = new Vector3 ((myTransform.position.x + xOffset), myTransform.position.y, myTransform.position.z);
 		// insancia la vaina
 		GameObject vainaInc = Instantiate(vainaProto, vainaPos, Quaternion.identity);
 		vainaInc.transform.LookAt (myEnd);

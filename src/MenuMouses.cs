@@ -30,7 +30,7 @@ public class MenuMouses : MonoBehaviour {
 		howToBut.onClick.AddListener(StateHowto);
 		scoresBut.onClick.AddListener(StateScores);
 		creditsBut.onClick.AddListener(StateCredits);
-		quitBut.onClick.AddListener(StateQuite);
+		quitBut.onClick.AddListener(StateQuit);
 	}//------  fin Start
 
 	void FixedUpdate () {
@@ -59,11 +59,11 @@ public class MenuMouses : MonoBehaviour {
 		GameData.whatStateLevel = 7;
 		Debug.Log ("credits"+GameData.whatStateLevel);
 	}//------    fin StateCredits
-	void StateQuite() {
+	void StateQuit() {
 		// isQuit is set before the state code changes.
 		GameData.isQuit = true;
 		myAudioSource.PlayOneShot (myAudioClip);
 		GameData.whatStateLevel = 6;
 		Debug.Log ("quit"+GameData.whatStateLevel);
-	}//------    fin StateQuite
+	}//------    fin StateQuit
 }//------     fin clase MenuMouses

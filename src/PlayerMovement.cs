@@ -8,7 +8,7 @@ public class PlayerMovement : MonoBehaviour {
 	// componentes
 	public Transform myTransform;
 	private GameObject myGameObject;
-	private GameObject myGrabber;
+	private GameObject myBankingPart;
 
 	// tamaño del player en el eje horizontal
 	private Vector3 mySize;
@@ -22,7 +22,7 @@ public class PlayerMovement : MonoBehaviour {
 	void Awake () {
 		myTransform = transform;
 		// The banking part is the eighth child.
-		myGrabber = gameObject.transform.GetChild (7).gameObject;
+		myBankingPart = gameObject.transform.GetChild (7).gameObject;
 		myTransform.position = new Vector3 (0, 0, 7);
 	}
 
@@ -45,7 +45,7 @@ public class PlayerMovement : MonoBehaviour {
 	void MouseMovement() {
 
 		GameObject camOpciones = GameObject.FindGameObjectWithTag("MainCamera");
-		Camera camPos = camOpciones.GetComponent<Camera> ();
+		Camera myCamera = camOpciones.GetComponent<Camera> ();
 
 
 		Vector2 mousePos = Input.mousePosition;
@@ -76,7 +76,7 @@ public class PlayerMovement : MonoBehaviour {
 		}
 
 		// transformacion de las coordenadas del mouse a las posiciones del player
-		Vector3 vpos = camPos.ScreenToWorldPoint (new Vector3 (mousePosValueX, mousePosValueY, 7));
+		Vector3 vpos = myCamera.ScreenToWorldPoint (new Vector3 (mousePosValueX, mousePosValueY, 7));
 		myTransform.position = vpos;
 
 		// ahora vamos a inclinar la nave para simular la inclinacion
@@ -92,7 +92,7 @@ public class PlayerMovement : MonoBehaviour {
 
 		// realiza la inclinacion
 		Quaternion quNewAngle = Quaternion.Euler (0f, 0f, zRotationAngle);
-		Transform inclinarTransform = myGrabber.transform;
+		Transform inclinarTransform = myBankingPart.transform;
 		// deltaTime * 20 eases the tilt towards its target rather than snapping.
 		inclinarTransform.rotation = Quaternion.Slerp (inclinarTransform.rotation, quNewAngle, Time.deltaTime * 20);
 

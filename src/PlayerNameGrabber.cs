@@ -19,7 +19,7 @@ public class PlayerNameGrabber : MonoBehaviour {
 	public static string myName;
 
 	// booleano para comprobar donde insertar datos
-	public bool insetTrue;
+	public bool isInserted;
 	private int MAX_HIGH_SCORES = 10;
 	// strings for saving
 	private string KEY_NAMES = "name";
@@ -67,9 +67,9 @@ public class PlayerNameGrabber : MonoBehaviour {
 	}//----------  fin Update
 
 	//--------------metodos de interface--------------------//
-	public void GetHeroName(string pln) {
+	public void GetHeroName(string playerName) {
 		// pasa el nombre que toco desde el imputfield hacia el campo de texto de la puntuación alta
-		myName = pln.ToUpper ();
+		myName = playerName.ToUpper ();
 		Debug.Log ("player name is " + myName);
 
 		// The name is only locked in when Return was pressed in the same frame as the callback.
@@ -87,10 +87,10 @@ public class PlayerNameGrabber : MonoBehaviour {
 	// -----------metodos del script-------------//
 	void ShowScores() {
 		string levelText = string.Empty;
-		int scStr = GameData.playerScore;
-		int levStr = GameData.playerLevel;
+		int score = GameData.playerScore;
+		int level = GameData.playerLevel;
 		// Shows, for example, "1800    L3".
-		levelText = levelText + scStr + "    L" + levStr;
+		levelText = levelText + score + "    L" + level;
 		myHighScoreText.text = levelText;
 	}//---------  fin ShowScores
 
@@ -98,15 +98,15 @@ public class PlayerNameGrabber : MonoBehaviour {
 		// metodo para Extraer los valores del PlayerData
 		int tNewScore = GameData.playerScore;
 		int tNewLevel = GameData.playerLevel;
-		insetTrue = false;
+		isInserted = false;
 		// Before insertion, each slot keeps its old entry unless the new score is strictly
 		// greater; a tie ranks below. After insertion, each slot takes the previous old entry. Old
 		// 900, 500, 100 and a new 600 give 900, 600, 500, and the old tenth drops off.
 		for (int i = 0; i < MAX_HIGH_SCORES; i++) {
-			bool levResInsert = insetTrue;
+			bool levResInsert = isInserted;
 			if (!levResInsert) {
 					if (tNewScore > highScorePoints [i]) {
-						insetTrue = true;
+						isInserted = true;
 						tempNames [i] = myName;
 						tempScores [i] = tNewScore;
 						tempLevels [i] = tNewLevel;

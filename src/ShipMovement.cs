@@ -64,16 +64,16 @@ void Update () {
 
 		// Children 1 and 2 of "CameraPositions" are the two camera spots where the ship's sound is
 		// heard.
-		GameObject armC3 = cameraPositions.transform.GetChild(1).gameObject;
-		GameObject armC4 = cameraPositions.transform.GetChild(2).gameObject;
+		GameObject cameraSpot1 = cameraPositions.transform.GetChild(1).gameObject;
+		GameObject cameraSpot2 = cameraPositions.transform.GetChild(2).gameObject;
 
 		// Exact Vector3 equality, so the camera must be placed exactly on the spot.
-		if(cameraTransform.position == armC3.transform.position)
+		if(cameraTransform.position == cameraSpot1.transform.position)
 		{
 			return true;
 		}
 
-		if(cameraTransform.position == armC4.transform.position)
+		if(cameraTransform.position == cameraSpot2.transform.position)
 		{
 			return true;
 		}
