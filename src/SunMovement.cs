@@ -10,7 +10,7 @@ public class SunMovement : MonoBehaviour
 
     }
 
-    /** Каждый кадр */
+    // Update is called once per frame
     void Update () {
 	
         // deltaTime makes this 0.1 units per second at any frame rate, unbounded.
